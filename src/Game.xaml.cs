@@ -194,7 +194,7 @@ namespace Kimchity
                 enemy.SetData(enemyApperance[enemydataIndex]);
                 ObjData.Instance._enemyArray.Add(enemy);
                 
-                if (enemyApperance[enemydataIndex].side == Side.left)
+                if (enemyApperance[enemydataIndex].side == Side.Left)
                 {
                     // Spawns 20 px outside the left or right edge, so the figure walks or flies in
                     // from off screen.

@@ -5,7 +5,7 @@ namespace Kimchity.Data
     /// </summary>
     public enum Side
     {
-        left = 0,
-        right = 1,
+        Left = 0,
+        Right = 1,
     }
 }

@@ -22,7 +22,7 @@ namespace Kimchity.Model
 
             // Shooting starts once the horizontal distance travelled reaches firepos. Patterns
             // with bulletnum 0 skip the switch, so the plane just keeps flying.
-            if ((this.status == Status.Walking) && (Data.BulletType.BulletTypeData[data.bullet].bulletnum != 0) && (this.totalMove >= data.firepos))
+            if ((this.status == Status.Normal) && (Data.BulletType.BulletTypeData[data.bullet].bulletnum != 0) && (this.totalMove >= data.firepos))
             {
                 this.status = Status.Shooting;
                 this.bulletnum = 0;
@@ -48,7 +48,7 @@ namespace Kimchity.Model
                 this.position.X += this.vector.x;
                 this.position.Y += this.vector.y;
             }
-            else if (this.status == Status.Walking)
+            else if (this.status == Status.Normal)
             {
                 this.position.X += this.vector.x;
                 this.position.Y += this.vector.y;

@@ -10,7 +10,7 @@ namespace Kimchity.Model{
 	        Shooting,
 	        AfterShooting
 	    };
-	    protected Helper.BulletShooter shooter;
+	    protected Kimchity.Helper.BulletShooter shooter;
 	    protected int subStatus;
 	    protected int bulletnum;
 	    

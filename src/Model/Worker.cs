@@ -24,7 +24,7 @@ namespace Kimchity.Model{
 	            bulletnum = 0;
 	            this.status = Status.Shooting;
 	            // The shooter starts from the position at the moment firing begins.
-	            shooter = new Helper.BulletShooter(this.position, Data.BulletType.BulletTypeData[(int)data.bullet]);
+	            shooter = new Kimchity.Helper.BulletShooter(this.position, Data.BulletType.BulletTypeData[(int)data.bullet]);
 	        }
 	        if (status == Status.AfterShooting) {
 	            position.X += vector.x;

@@ -1,0 +1,193 @@
+// Stand-in for the Silverlight 2 plug-in: the part of it that runs an application. It starts the
+// app, runs frames (queued dispatcher work, Loaded, CompositionTarget.Rendering), hands on keys,
+// clicks and focus, and shows the element tree as text. Leaves out drawing, sound output, the
+// browser's script engine and real time: a frame runs when the caller asks for one.
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+using System.Windows.Media;
+
+namespace System.Windows
+{
+    public class PluginHost
+    {
+        private Application app;
+        private HashSet<FrameworkElement> loaded = new HashSet<FrameworkElement>();
+
+        /// <summary>Clears the plug-in's static state, makes the app's folder the current directory
+        /// (the package root) and raises Startup.</summary>
+        public void Start(Application app)
+        {
+            this.app = app;
+            loaded = new HashSet<FrameworkElement>();
+            CompositionTarget.Clear();
+            Deployment.Current.Dispatcher.queue.Clear();
+            Keyboard.Modifiers = ModifierKeys.None;
+            Directory.SetCurrentDirectory(Path.GetDirectoryName(app.GetType().Assembly.Location));
+            Guard(app.RaiseStartup);
+        }
+
+        /// <summary>One frame: the queued dispatcher work, Loaded on each element that has newly
+        /// joined the tree, then CompositionTarget.Rendering.</summary>
+        public void Frame()
+        {
+            Queue<Action> queue = Deployment.Current.Dispatcher.queue;
+            for (int count = queue.Count; count > 0; --count)
+                Guard(queue.Dequeue());
+
+            var inTree = new List<FrameworkElement>();
+            Collect(app.RootVisual, inTree);
+            var now = new HashSet<FrameworkElement>(inTree);
+            foreach (FrameworkElement element in inTree)
+            {
+                if (!loaded.Contains(element))
+                    Guard(element.RaiseLoaded);
+            }
+            loaded = now;
+
+            Guard(CompositionTarget.RaiseRendering);
+        }
+
+        public void KeyDown(Key key)
+        {
+            if (key == Key.Shift)
+                Keyboard.Modifiers |= ModifierKeys.Shift;
+            var e = new KeyEventArgs(key);
+            Bubble(element => element.RaiseKeyDown(e), () => e.Handled);
+        }
+
+        public void KeyUp(Key key)
+        {
+            if (key == Key.Shift)
+                Keyboard.Modifiers &= ~ModifierKeys.Shift;
+            var e = new KeyEventArgs(key);
+            Bubble(element => element.RaiseKeyUp(e), () => e.Handled);
+        }
+
+        /// <summary>The plug-in loses focus.</summary>
+        public void Blur()
+        {
+            var e = new RoutedEventArgs();
+            Bubble(element => element.RaiseLostFocus(e), () => false);
+        }
+
+        /// <summary>The plug-in regains focus.</summary>
+        public void Focus()
+        {
+            var e = new RoutedEventArgs();
+            Bubble(element => element.RaiseGotFocus(e), () => false);
+        }
+
+        /// <summary>Raises Click on the visible Button with that name; false when there is none.</summary>
+        public bool Click(string name)
+        {
+            ButtonBase button = FindVisibleButton(app.RootVisual, name);
+            if (button == null)
+                return false;
+            Guard(button.RaiseClick);
+            return true;
+        }
+
+        public void Exit()
+        {
+            Guard(app.RaiseExit);
+        }
+
+        /// <summary>The screen as text: one line per visible element in tree order, indented two
+        /// spaces per depth.</summary>
+        public string Show()
+        {
+            var text = new StringBuilder();
+            Show(app.RootVisual, 0, text);
+            return text.ToString();
+        }
+
+        private static void Show(UIElement element, int depth, StringBuilder text)
+        {
+            if (element == null || element.Visibility == Visibility.Collapsed)
+                return;
+            text.Append(' ', depth * 2).Append(element.GetType().Name);
+            var fe = element as FrameworkElement;
+            if (fe != null && !string.IsNullOrEmpty(fe.Name))
+                text.Append('#').Append(fe.Name);
+            if (element.HasValue(Canvas.LeftProperty) || element.HasValue(Canvas.TopProperty))
+                text.Append(" @").Append(Pixels(element, Canvas.LeftProperty)).Append(',').Append(Pixels(element, Canvas.TopProperty));
+            if (element is TextBlock textBlock)
+                text.Append(" \"").Append(textBlock.Text).Append('"');
+            if (element is ButtonBase button)
+                text.Append(" \"").Append(button.Content).Append('"');
+            text.Append('\n');
+            foreach (UIElement child in element.VisualChildren)
+                Show(child, depth + 1, text);
+        }
+
+        private static string Pixels(UIElement element, DependencyProperty dp)
+        {
+            return ((int)Math.Round((double)element.GetValue(dp))).ToString(CultureInfo.InvariantCulture);
+        }
+
+        private static void Collect(UIElement element, List<FrameworkElement> into)
+        {
+            if (element == null)
+                return;
+            if (element is FrameworkElement fe)
+                into.Add(fe);
+            foreach (UIElement child in element.VisualChildren)
+                Collect(child, into);
+        }
+
+        private static ButtonBase FindVisibleButton(UIElement element, string name)
+        {
+            if (element == null || element.Visibility == Visibility.Collapsed)
+                return null;
+            if (element is ButtonBase button && button.Name == name)
+                return button;
+            foreach (UIElement child in element.VisualChildren)
+            {
+                ButtonBase found = FindVisibleButton(child, name);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>Routes an event from the page shown (the innermost UserControl reached from
+        /// RootVisual through Content) up through Parent; the route is fixed before it starts.</summary>
+        private void Bubble(Action<UIElement> raise, Func<bool> handled)
+        {
+            UIElement page = app.RootVisual;
+            while (page is UserControl userControl && userControl.Content is UserControl inner)
+                page = inner;
+            var route = new List<UIElement>();
+            for (DependencyObject element = page; element is UIElement uiElement; element = (element as FrameworkElement)?.Parent)
+                route.Add(uiElement);
+            foreach (UIElement element in route)
+            {
+                if (handled())
+                    break;
+                Guard(() => raise(element));
+            }
+        }
+
+        /// <summary>An exception raised by the app goes to Application.UnhandledException; if no
+        /// handler sets Handled, it goes on.</summary>
+        private void Guard(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception ex)
+            {
+                var e = new ApplicationUnhandledExceptionEventArgs(ex, false);
+                app.RaiseUnhandledException(e);
+                if (!e.Handled)
+                    throw;
+            }
+        }
+    }
+}
