@@ -721,7 +721,7 @@ namespace Kimchity
             switch (se)
             {
             case SE.Bullet:
-                stream = SoundGrazing; break;
+                stream = SoundShootBullet; break;
             case SE.Bomb:
                 stream = SoundShootBomb; break;
             case SE.Grazing:

@@ -16,7 +16,7 @@ namespace Kimchity.Model{
 		
 		
 		override public void Update() {        
-	        vector.x = (int)data.side==(int)Side.Right ? data.speed: -data.speed;
+	        vector.x = (int)data.side==(int)Side.Left ? data.speed: -data.speed;
 	        // Shooting starts only once, from Normal, when the bullet type fires at least one
 	        // bullet and the distance walked has reached firepos.
 	        if (this.status == Status.Normal && Data.BulletType.BulletTypeData[(int)data.bullet].bulletnum != 0 && this.totalMove >= data.firepos) {
