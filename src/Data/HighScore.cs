@@ -32,7 +32,7 @@ namespace Kimchity.Data
         {
             using (IsolatedStorageFile storage = IsolatedStorageFile.GetUserStoreForApplication())
             {
-                using (IsolatedStorageFileStream stream = new IsolatedStorageFileStream(_fileName, FileMode.Open, storage))
+                using (IsolatedStorageFileStream stream = new IsolatedStorageFileStream(_fileName, FileMode.OpenOrCreate, storage))
                 {
                     using (StreamReader reader = new StreamReader(stream))
                     {
