@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.IO.IsolatedStorage;
+using System.Reflection;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
@@ -22,6 +24,30 @@ namespace Kimchity.Tests
             return host;
         }
 
+        /// <summary>Clicks START and lets the 60 frames of the start phase pass. With a schedule,
+        /// the game reads it as its data.xml instead of the shipped one.</summary>
+        public static PluginHost StartGame(params string[] schedule)
+        {
+            var host = Start();
+            host.Frame();
+            if (schedule.Length != 0)
+            {
+                string folder = Path.Combine(Path.GetTempPath(), "kimchity-tests");
+                Directory.CreateDirectory(folder);
+                File.WriteAllText(Path.Combine(folder, "data.xml"), "<items>" + string.Concat(schedule) + "</items>");
+                Directory.SetCurrentDirectory(folder);
+            }
+            host.Click("StartButton");
+            host.Frames(60);
+            return host;
+        }
+
+        /// <summary>An item of a schedule. StartGame("") plays an empty one.</summary>
+        public static string Item(int flame, string type, string side, double speed, int bullet = 0, int life = 10, double above = 0, int ret = 0)
+        {
+            return FormattableString.Invariant($"<item flame='{flame}' type='{type}' subtype='0' side='{side}' above='{above}' speed='{speed}' firepos='0' bullet='{bullet}' life='{life}' ret='{ret}'/>");
+        }
+
         public static void Frames(this PluginHost host, int count)
         {
             for (int i = 0; i < count; i++)
@@ -38,6 +64,18 @@ namespace Kimchity.Tests
                 HighScore._highestScore = score;
                 HighScore.WriteOutHighScore();
             }
+        }
+
+        /// <summary>The text of a named TextBlock, as `show` prints it.</summary>
+        public static string Text(this PluginHost host, string name)
+        {
+            return Regex.Match(host.Show(), "#" + name + " @-?\\d+,-?\\d+ \"([^\"]*)\"").Groups[1].Value;
+        }
+
+        /// <summary>The game's score, which SCORE shows with a lag.</summary>
+        public static uint Score()
+        {
+            return (uint)typeof(Game).GetField("score", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game.Instance);
         }
 
         /// <summary>The lines of `show` for one element type, such as "Cloud".</summary>
