@@ -88,6 +88,8 @@ namespace Kimchity
             bomb = null;
 
             status = Status.start;
+            display = new Sprite.GameStart();
+            LayoutRoot.Children.Add(display);
             substatus = 0;
             GrazeBonus = 0;
             flame = 0;
@@ -305,12 +307,15 @@ namespace Kimchity
         private void BeToNormal()
         {
             status = Status.normal;
+            LayoutRoot.Children.Remove(display);
+            display = null;
             substatus = 0;
         }
         private void BeToGameover()
         {
             status = Status.gameover;
             display = new Sprite.GameOver();
+            LayoutRoot.Children.Add(display);
             {
                 uint MyScore = score;
                 // The stored high score may contain thousands separators, because ScoreText is
@@ -331,6 +336,7 @@ namespace Kimchity
         {
             status = Status.gameover;
             display = new Sprite.TimeOver();
+            LayoutRoot.Children.Add(display);
             substatus = 0;
         }
 
@@ -363,7 +369,7 @@ namespace Kimchity
                     Instance.PlaySound(SE.Grazing);
                     Effect eff;
                     UserControl sprite;
-                    eff = new Effect(Effect.Type.HitPlayerShot);
+                    eff = new Effect(Effect.Type.Grazing);
                     ObjData.Instance._effectArray.Add(eff);
                     eff.position = bullet.position;
                     sprite = new Sprite.Effect.Grazing(eff);

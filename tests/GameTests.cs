@@ -162,7 +162,7 @@ namespace Kimchity.Tests
         }
 
         [Fact]
-        public void WalkersReachingTheCityRaiseLevelAndFrom150TheCityFires()
+        public void WalkersReachingTheCityRaiseLevelAndFrom150TheCityChargesAndFires()
         {
             var host = StartGame(Item(1, "Worker", "Left", 3), Item(2, "Worker", "Right", 3), Item(3, "Soldier", "Right", 3));
             host.Frames(110);
@@ -174,8 +174,10 @@ namespace Kimchity.Tests
             host.Frames(110);
             Assert.Equal("160", host.Text("LevelText"));
             host.Frames(300);
+            Assert.Single(host.Lines("Gyuin"));
             Assert.Empty(host.Lines("Maru"));
             host.Frames(100);
+            Assert.Empty(host.Lines("Gyuin"));
             Assert.NotEmpty(host.Lines("Maru"));
         }
 
@@ -190,14 +192,23 @@ namespace Kimchity.Tests
         }
 
         [Fact]
-        public void ABulletGrazesOnceThenHitsAndTakesTheLife()
+        public void ABulletPassingCloseGrazesOnceWithA15FrameEffect()
         {
             var host = StartGame(Item(1, "Worker", "Left", 0, bullet: 1));
-            host.Frames(1);
-            Assert.Single(host.Lines("Komaru"));
-            host.Frames(150);
+            host.KeyDown(Key.Right);
+            host.Frames(4);
+            host.KeyUp(Key.Right);
+            for (int i = 0; i < 200 && Score() == 0; i++)
+                host.Frame();
             Assert.Equal(500u, Score());
-            Assert.Equal("000", host.Text("LifeText"));
+            Assert.Single(host.Lines("Grazing"));
+            host.Frames(15);
+            Assert.Single(host.Lines("Grazing"));
+            host.Frames(1);
+            Assert.Empty(host.Lines("Grazing"));
+            host.Frames(30);
+            Assert.Equal(500u, Score());
+            Assert.Equal("001", host.Text("LifeText"));
         }
 
         [Fact]

@@ -152,6 +152,15 @@ namespace Kimchity.Model
                         // starts.
                         this.substatus = 0;
                     }
+                    // The charge shows its effect at the city.
+                    if (status == Status.Gyuiin)
+                    {
+                        Effect eff = new Effect(Effect.Type.Gyuin);
+                        eff.position = this.position;
+                        Sprite.Effect.Gyuin sprite = new Sprite.Effect.Gyuin(eff);
+                        ObjData.Instance._effectArray.Add(eff);
+                        Game.Instance.GameObjectCanvas.Children.Add(sprite);
+                    }
                     break;
 
 
