@@ -84,9 +84,7 @@ namespace Kimchity.Tests
         public void BombExplodesOnTheGroundOrOnTheCityAndOnlyTheCityLosesLevel()
         {
             var host = StartGame("");
-            host.KeyDown(Key.Left);
-            host.Frames(55);
-            host.KeyUp(Key.Left);
+            host.Hold(Key.Left, 55);
             host.KeyDown(Key.X);
             host.Frames(10);
             Assert.Single(host.Lines("Bomb"));
@@ -96,12 +94,8 @@ namespace Kimchity.Tests
             Assert.Single(host.Lines("Explosion"));
             Assert.Equal("100", host.Text("LevelText"));
 
-            host.KeyDown(Key.Right);
-            host.Frames(55);
-            host.KeyUp(Key.Right);
-            host.KeyDown(Key.X);
-            host.Frames(1);
-            host.KeyUp(Key.X);
+            host.Hold(Key.Right, 55);
+            host.Hold(Key.X, 1);
             host.Frames(30);
             Assert.Single(host.Lines("Explosion"));
             Assert.True(int.Parse(host.Text("LevelText")) < 100);
@@ -111,12 +105,8 @@ namespace Kimchity.Tests
         public void ExplosionTakesLifeFromAnEnemyUntilItDies()
         {
             var host = StartGame(Item(1, "Soldier", "Left", 0, life: 20));
-            host.KeyDown(Key.Left);
-            host.Frames(80);
-            host.KeyUp(Key.Left);
-            host.KeyDown(Key.X);
-            host.Frames(1);
-            host.KeyUp(Key.X);
+            host.Hold(Key.Left, 80);
+            host.Hold(Key.X, 1);
             host.Frames(40);
             Assert.Empty(host.Lines("Soldier"));
             Assert.Single(host.Lines("Skeleton"));
@@ -144,12 +134,8 @@ namespace Kimchity.Tests
         public void ShotsKillAnEnemyForItsScoreWithASkeletonASoundAndALastVolley()
         {
             var host = StartGame(Item(1, "Soldier", "Left", 0, life: 20, ret: 1));
-            host.KeyDown(Key.Down);
-            host.Frames(85);
-            host.KeyUp(Key.Down);
-            host.KeyDown(Key.Left);
-            host.Frames(80);
-            host.KeyUp(Key.Left);
+            host.Hold(Key.Down, 85);
+            host.Hold(Key.Left, 80);
             host.KeyDown(Key.Z);
             host.Frames(1);
             Assert.Empty(host.Lines("Soldier"));
@@ -195,9 +181,7 @@ namespace Kimchity.Tests
         public void ABulletPassingCloseGrazesOnceWithA15FrameEffect()
         {
             var host = StartGame(Item(1, "Worker", "Left", 0, bullet: 1));
-            host.KeyDown(Key.Right);
-            host.Frames(4);
-            host.KeyUp(Key.Right);
+            host.Hold(Key.Right, 4);
             for (int i = 0; i < 200 && Score() == 0; i++)
                 host.Frame();
             Assert.Equal(500u, Score());

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
+using System.Windows.Input;
 using Kimchity.Data;
 
 namespace Kimchity.Tests
@@ -52,6 +53,14 @@ namespace Kimchity.Tests
         {
             for (int i = 0; i < count; i++)
                 host.Frame();
+        }
+
+        /// <summary>Holds a key down for a number of frames, then lets it go.</summary>
+        public static void Hold(this PluginHost host, Key key, int frames)
+        {
+            host.KeyDown(key);
+            host.Frames(frames);
+            host.KeyUp(key);
         }
 
         /// <summary>The stored high score; null removes the file.</summary>

@@ -16,10 +16,7 @@ namespace System.Windows.Media
 
     public struct Color
     {
-        public byte A { get; set; }
-        public byte R { get; set; }
-        public byte G { get; set; }
-        public byte B { get; set; }
+        internal byte A, R, G, B;
 
         public static Color FromArgb(byte a, byte r, byte g, byte b)
         {
@@ -33,7 +30,7 @@ namespace System.Windows.Media
 
     public class SolidColorBrush : Brush
     {
-        public Color Color { get; set; }
+        internal readonly Color Color;
 
         public SolidColorBrush(Color color)
         {
