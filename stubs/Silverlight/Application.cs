@@ -1,5 +1,6 @@
 // Stand-in for the Silverlight 2 plug-in: the application object and its start-up and error events.
 // Leaves out the real plug-in's .xap packaging, browser integration and out-of-browser settings.
+using System.Collections.Generic;
 using System.Windows.Interop;
 using System.Windows.Threading;
 
@@ -76,10 +77,11 @@ namespace System.Windows.Interop
 
 namespace System.Windows.Threading
 {
+
     /// <summary>Queues work for the next frame; the plug-in host runs it.</summary>
     public class Dispatcher
     {
-        internal readonly Collections.Generic.Queue<Action> queue = new Collections.Generic.Queue<Action>();
+        internal readonly Queue<Action> queue = new Queue<Action>();
 
         public void BeginInvoke(Action a)
         {

@@ -75,8 +75,8 @@ namespace System.Windows.Controls
 
     public class Canvas : Panel
     {
-        public static readonly DependencyProperty LeftProperty = new DependencyProperty("Left", typeof(double), 0.0);
-        public static readonly DependencyProperty TopProperty = new DependencyProperty("Top", typeof(double), 0.0);
+        public static readonly DependencyProperty LeftProperty = new DependencyProperty(typeof(double), 0.0);
+        public static readonly DependencyProperty TopProperty = new DependencyProperty(typeof(double), 0.0);
     }
 
     public class TextBlock : FrameworkElement

@@ -59,8 +59,8 @@ namespace System.Windows.Media.Animation
 {
     public class Storyboard : DependencyObject
     {
-        public static readonly DependencyProperty TargetNameProperty = new DependencyProperty("TargetName", typeof(string), null);
-        public static readonly DependencyProperty TargetPropertyProperty = new DependencyProperty("TargetProperty", typeof(string), null);
+        public static readonly DependencyProperty TargetNameProperty = new DependencyProperty(typeof(string), null);
+        public static readonly DependencyProperty TargetPropertyProperty = new DependencyProperty(typeof(string), null);
 
         internal readonly List<DoubleAnimation> animations = new List<DoubleAnimation>();
         /// <summary>The component whose names the animations' TargetName refers to.</summary>

@@ -8,13 +8,11 @@ namespace System.Windows
 {
     public class DependencyProperty
     {
-        internal readonly string Name;
         internal readonly Type PropertyType;
         internal readonly object DefaultValue;
 
-        internal DependencyProperty(string name, Type propertyType, object defaultValue)
+        internal DependencyProperty(Type propertyType, object defaultValue)
         {
-            Name = name;
             PropertyType = propertyType;
             DefaultValue = defaultValue;
         }
@@ -49,7 +47,7 @@ namespace System.Windows
 
     public class UIElement : DependencyObject
     {
-        public static readonly DependencyProperty OpacityProperty = new DependencyProperty("Opacity", typeof(double), 1.0);
+        public static readonly DependencyProperty OpacityProperty = new DependencyProperty(typeof(double), 1.0);
 
         public double Opacity
         {
