@@ -5,6 +5,7 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -16,7 +17,7 @@ namespace System.Windows
     public class PluginHost
     {
         private Application app;
-        private HashSet<FrameworkElement> loaded = new HashSet<FrameworkElement>();
+        private HashSet<FrameworkElement> loaded;
 
         /// <summary>Clears the plug-in's static state, makes the app's folder the current directory
         /// (the package root) and raises Startup.</summary>
@@ -39,8 +40,7 @@ namespace System.Windows
             for (int count = queue.Count; count > 0; --count)
                 Guard(queue.Dequeue());
 
-            var inTree = new List<FrameworkElement>();
-            Collect(app.RootVisual, inTree);
+            var inTree = Walk(app.RootVisual, 0, false).Select(w => w.element).OfType<FrameworkElement>().ToList();
             var now = new HashSet<FrameworkElement>(inTree);
             foreach (FrameworkElement element in inTree)
             {
@@ -57,7 +57,7 @@ namespace System.Windows
             if (key == Key.Shift)
                 Keyboard.Modifiers |= ModifierKeys.Shift;
             var e = new KeyEventArgs(key);
-            Bubble(element => element.RaiseKeyDown(e), () => e.Handled);
+            Bubble(e, element => element.RaiseKeyDown(e));
         }
 
         public void KeyUp(Key key)
@@ -65,27 +65,27 @@ namespace System.Windows
             if (key == Key.Shift)
                 Keyboard.Modifiers &= ~ModifierKeys.Shift;
             var e = new KeyEventArgs(key);
-            Bubble(element => element.RaiseKeyUp(e), () => e.Handled);
+            Bubble(e, element => element.RaiseKeyUp(e));
         }
 
         /// <summary>The plug-in loses focus.</summary>
         public void Blur()
         {
             var e = new RoutedEventArgs();
-            Bubble(element => element.RaiseLostFocus(e), () => false);
+            Bubble(e, element => element.RaiseLostFocus(e));
         }
 
         /// <summary>The plug-in regains focus.</summary>
         public void Focus()
         {
             var e = new RoutedEventArgs();
-            Bubble(element => element.RaiseGotFocus(e), () => false);
+            Bubble(e, element => element.RaiseGotFocus(e));
         }
 
         /// <summary>Raises Click on the visible Button with that name; false when there is none.</summary>
         public bool Click(string name)
         {
-            ButtonBase button = FindVisibleButton(app.RootVisual, name);
+            ButtonBase button = Walk(app.RootVisual, 0, true).Select(w => w.element).OfType<ButtonBase>().FirstOrDefault(b => b.Name == name);
             if (button == null)
                 return false;
             Guard(button.RaiseClick);
@@ -102,27 +102,21 @@ namespace System.Windows
         public string Show()
         {
             var text = new StringBuilder();
-            Show(app.RootVisual, 0, text);
+            foreach (var (element, depth) in Walk(app.RootVisual, 0, true))
+            {
+                text.Append(' ', depth * 2).Append(element.GetType().Name);
+                var fe = element as FrameworkElement;
+                if (fe != null && !string.IsNullOrEmpty(fe.Name))
+                    text.Append('#').Append(fe.Name);
+                if (element.HasValue(Canvas.LeftProperty) || element.HasValue(Canvas.TopProperty))
+                    text.Append(" @").Append(Pixels(element, Canvas.LeftProperty)).Append(',').Append(Pixels(element, Canvas.TopProperty));
+                if (element is TextBlock textBlock)
+                    text.Append(" \"").Append(textBlock.Text).Append('"');
+                if (element is ButtonBase button)
+                    text.Append(" \"").Append(button.Content).Append('"');
+                text.Append('\n');
+            }
             return text.ToString();
-        }
-
-        private static void Show(UIElement element, int depth, StringBuilder text)
-        {
-            if (element == null || element.Visibility == Visibility.Collapsed)
-                return;
-            text.Append(' ', depth * 2).Append(element.GetType().Name);
-            var fe = element as FrameworkElement;
-            if (fe != null && !string.IsNullOrEmpty(fe.Name))
-                text.Append('#').Append(fe.Name);
-            if (element.HasValue(Canvas.LeftProperty) || element.HasValue(Canvas.TopProperty))
-                text.Append(" @").Append(Pixels(element, Canvas.LeftProperty)).Append(',').Append(Pixels(element, Canvas.TopProperty));
-            if (element is TextBlock textBlock)
-                text.Append(" \"").Append(textBlock.Text).Append('"');
-            if (element is ButtonBase button)
-                text.Append(" \"").Append(button.Content).Append('"');
-            text.Append('\n');
-            foreach (UIElement child in element.VisualChildren)
-                Show(child, depth + 1, text);
         }
 
         private static string Pixels(UIElement element, DependencyProperty dp)
@@ -130,34 +124,23 @@ namespace System.Windows
             return ((int)Math.Round((double)element.GetValue(dp))).ToString(CultureInfo.InvariantCulture);
         }
 
-        private static void Collect(UIElement element, List<FrameworkElement> into)
+        /// <summary>The tree under an element in order, with each element's depth; when visibleOnly,
+        /// without collapsed elements and what they hold.</summary>
+        private static IEnumerable<(UIElement element, int depth)> Walk(UIElement element, int depth, bool visibleOnly)
         {
-            if (element == null)
-                return;
-            if (element is FrameworkElement fe)
-                into.Add(fe);
-            foreach (UIElement child in element.VisualChildren)
-                Collect(child, into);
-        }
-
-        private static ButtonBase FindVisibleButton(UIElement element, string name)
-        {
-            if (element == null || element.Visibility == Visibility.Collapsed)
-                return null;
-            if (element is ButtonBase button && button.Name == name)
-                return button;
+            if (element == null || (visibleOnly && element.Visibility == Visibility.Collapsed))
+                yield break;
+            yield return (element, depth);
             foreach (UIElement child in element.VisualChildren)
             {
-                ButtonBase found = FindVisibleButton(child, name);
-                if (found != null)
-                    return found;
+                foreach (var inner in Walk(child, depth + 1, visibleOnly))
+                    yield return inner;
             }
-            return null;
         }
 
         /// <summary>Routes an event from the page shown (the innermost UserControl reached from
         /// RootVisual through Content) up through Parent; the route is fixed before it starts.</summary>
-        private void Bubble(Action<UIElement> raise, Func<bool> handled)
+        private void Bubble(RoutedEventArgs e, Action<UIElement> raise)
         {
             UIElement page = app.RootVisual;
             while (page is UserControl userControl && userControl.Content is UserControl inner)
@@ -167,7 +150,7 @@ namespace System.Windows
                 route.Add(uiElement);
             foreach (UIElement element in route)
             {
-                if (handled())
+                if (e is KeyEventArgs key && key.Handled)
                     break;
                 Guard(() => raise(element));
             }
