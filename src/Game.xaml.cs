@@ -663,15 +663,14 @@ namespace Kimchity
             }
 
 
-            // The displayed score counts up toward the real one in steps of 1030, 120 or 10. A gap
-            // of 10 or less is never closed.
+            // The displayed score counts up toward the real one in steps of 1030, 120 or 10.
             if (score_disp < score)
             {
                 if (score - score_disp > 1030)
                     score_disp += 1030;
                 else if (score - score_disp > 120)
                     score_disp += 120;
-                else if (score - score_disp > 10)
+                else if (score - score_disp >= 10)
                     score_disp += 10;
             }
 

@@ -21,14 +21,14 @@ namespace Kimchity.Tests
         [Fact]
         public void GameOverSavesAHigherScoreOnlyAndReturnsToTheTitle()
         {
-            // The bullet grazes (500, shown as 490 when the life goes) and then hits.
+            // The bullet grazes (500) and then hits.
             string schedule = Item(1, "Worker", "Left", 0, bullet: 1);
             StoreHighScore("100");
             var host = StartGame(schedule);
             host.Frames(150);
             Assert.Contains("\"GAME OVER\"", host.Show());
             host.Frames(60);
-            Assert.Contains("HighScoreText @340,300 \"490\"", host.Show());
+            Assert.Contains("HighScoreText @340,300 \"500\"", host.Show());
 
             StoreHighScore("1,000");
             host = StartGame(schedule);

@@ -15,6 +15,8 @@ namespace Kimchity.Tests
     {
         public static PluginHost Start()
         {
+            // A new program holds no high score until the title reads the stored one.
+            HighScore._highestScore = null;
             var host = new PluginHost();
             host.Start(new App());
             // A Game left by an earlier test must be finalized now, not during this one: its
@@ -25,12 +27,11 @@ namespace Kimchity.Tests
             return host;
         }
 
-        /// <summary>Clicks START and lets the 60 frames of the start phase pass. With a schedule,
-        /// the game reads it as its data.xml instead of the shipped one.</summary>
+        /// <summary>Clicks START as the first input and lets the 60 frames of the start phase pass.
+        /// With a schedule, the game reads it as its data.xml instead of the shipped one.</summary>
         public static PluginHost StartGame(params string[] schedule)
         {
             var host = Start();
-            host.Frame();
             if (schedule.Length != 0)
             {
                 string folder = Path.Combine(Path.GetTempPath(), "kimchity-tests");
@@ -67,11 +68,13 @@ namespace Kimchity.Tests
         public static void StoreHighScore(string score)
         {
             using (IsolatedStorageFile storage = IsolatedStorageFile.GetUserStoreForApplication())
-                storage.DeleteFile(HighScore._fileName);
-            if (score != null)
             {
-                HighScore._highestScore = score;
-                HighScore.WriteOutHighScore();
+                storage.DeleteFile(HighScore._fileName);
+                if (score != null)
+                {
+                    using (var writer = new StreamWriter(storage.CreateFile(HighScore._fileName)))
+                        writer.WriteLine(score);
+                }
             }
         }
 

@@ -20,7 +20,7 @@ namespace System.Windows
         private HashSet<FrameworkElement> loaded;
 
         /// <summary>Clears the plug-in's static state, makes the app's folder the current directory
-        /// (the package root) and raises Startup.</summary>
+        /// (the package root), raises Startup, then Loaded on the tree that Startup set.</summary>
         public void Start(Application app)
         {
             this.app = app;
@@ -30,6 +30,7 @@ namespace System.Windows
             Keyboard.Modifiers = ModifierKeys.None;
             Directory.SetCurrentDirectory(Path.GetDirectoryName(app.GetType().Assembly.Location));
             Guard(app.RaiseStartup);
+            RaiseLoaded();
         }
 
         /// <summary>One frame: the queued dispatcher work, Loaded on each element that has newly
@@ -39,7 +40,13 @@ namespace System.Windows
             Queue<Action> queue = Deployment.Current.Dispatcher.queue;
             for (int count = queue.Count; count > 0; --count)
                 Guard(queue.Dequeue());
+            RaiseLoaded();
+            Guard(CompositionTarget.RaiseRendering);
+        }
 
+        /// <summary>Loaded on each element that has newly joined the tree under RootVisual.</summary>
+        private void RaiseLoaded()
+        {
             var inTree = Walk(app.RootVisual, 0, false).Select(w => w.element).OfType<FrameworkElement>().ToList();
             var now = new HashSet<FrameworkElement>(inTree);
             foreach (FrameworkElement element in inTree)
@@ -48,8 +55,6 @@ namespace System.Windows
                     Guard(element.RaiseLoaded);
             }
             loaded = now;
-
-            Guard(CompositionTarget.RaiseRendering);
         }
 
         public void KeyDown(Key key)
