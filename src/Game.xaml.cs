@@ -318,14 +318,13 @@ namespace Kimchity
             LayoutRoot.Children.Add(display);
             {
                 uint MyScore = score;
-                // The stored high score may contain thousands separators, because ScoreText is
-                // formatted "N0" and that text is what gets saved.
-                uint highScore = UInt32.Parse(Data.HighScore._highestScore, NumberStyles.AllowThousands);
+                // The stored high score may contain thousands separators, because it is saved
+                // formatted "N0", as ScoreText shows it.
+                uint highScore = UInt32.Parse(Data.HighScore._highestScore, NumberStyles.AllowThousands, CultureInfo.InvariantCulture);
                 if (MyScore > highScore)
                 {
-                    // This saves the displayed text, not score. score_disp may still lag behind
-                    // score at this moment.
-                    Data.HighScore._highestScore = ScoreText.Text;
+                    // This saves score itself: the displayed text may still lag behind it.
+                    Data.HighScore._highestScore = MyScore.ToString("N0", CultureInfo.InvariantCulture);
                     Data.HighScore.WriteOutHighScore();
                 }
             }
@@ -649,6 +648,10 @@ namespace Kimchity
                 if (substatus == 60*1)
                 {
                     display = null;
+                    // This game stops here. Its finalizer must not run later: by then the next
+                    // game has set ObjData.Instance and keyHandler, and it would clear them.
+                    CompositionTarget.Rendering -= new EventHandler(CompositionTarget_Rendering);
+                    GC.SuppressFinalize(this);
                     // Assumes the parent is a PageSwitcher. If it is not, this throws on null.
                     PageSwitcher parent_ps = this.Parent as PageSwitcher;
                     parent_ps.Navigate(new Title());
@@ -762,9 +765,12 @@ namespace Kimchity
             }
         }
 
+        /// <summary>
+        /// A sound that fails frees its slot as one that ends does.
+        /// </summary>
         void me_MediaFailed(object sender, ExceptionRoutedEventArgs e)
         {
-
+            me_MediaEnded(sender, e);
         }
 
         /// <summary>

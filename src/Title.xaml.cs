@@ -19,7 +19,8 @@ namespace Kimchity
         {
             InitializeComponent();
 
-            // The handler stays attached, and isMove is used to turn the animation on and off.
+            // The handler stays attached until a game starts, and isMove is used to turn the
+            // animation on and off.
             CompositionTarget.Rendering += new EventHandler(CompositionTarget_Rendering);
 
             // Ten clouds spread down the screen: cloud i starts near y = i*48 (0..442) and x =
@@ -53,6 +54,7 @@ namespace Kimchity
             PageSwitcher ps = this.Parent as PageSwitcher;
             // The Title is expected to sit inside a PageSwitcher. Any other parent gives a null ps
             // here.
+            CompositionTarget.Rendering -= new EventHandler(CompositionTarget_Rendering);
             ps.Navigate(new Game(ps));
         }
 
@@ -95,6 +97,7 @@ namespace Kimchity
             if (e.Key == Key.Z || e.Key == Key.X)
             {
                 var ps = this.Parent as PageSwitcher;
+                CompositionTarget.Rendering -= new EventHandler(CompositionTarget_Rendering);
                 ps.Navigate(new Game(ps));
             }
         }

@@ -44,12 +44,12 @@ namespace Kimchity.Tests
             host.Frames(1);
             Assert.Equal(321.75, Player.position.X, 6);
             Assert.Equal(28.25, Player.position.Y, 6);
-            Assert.Equal(10, hantei.Opacity);
+            Assert.Equal(0.1, hantei.Opacity, 6);
 
             host.KeyUp(Key.Shift);
             host.Frames(1);
             Assert.Equal(324.55, Player.position.X, 6);
-            Assert.Equal(5, hantei.Opacity);
+            Assert.Equal(0.05, hantei.Opacity, 6);
             host.Frames(200);
             Assert.Equal(640, Player.position.X);
             Assert.Equal(400, Player.position.Y);
@@ -143,8 +143,11 @@ namespace Kimchity.Tests
             Assert.Equal(2, host.Lines("MediaElement").Length);
             Assert.Equal(3000u, Score());
             Assert.Empty(host.Lines("Komaru"));
+            double opacity = Opacity<Sprite.Effect.Skeleton>();
             host.Frames(1);
             Assert.Single(host.Lines("Komaru"));
+            // The skeleton fades out over its 60 frames.
+            Assert.Equal(opacity - 1 / 60.0, Opacity<Sprite.Effect.Skeleton>(), 6);
         }
 
         [Fact]
@@ -162,6 +165,9 @@ namespace Kimchity.Tests
             host.Frames(300);
             Assert.Single(host.Lines("Gyuin"));
             Assert.Empty(host.Lines("Maru"));
+            double opacity = Opacity<Sprite.Effect.Gyuin>();
+            host.Frames(1);
+            Assert.Equal(opacity - 1 / 60.0, Opacity<Sprite.Effect.Gyuin>(), 6);
             host.Frames(100);
             Assert.Empty(host.Lines("Gyuin"));
             Assert.NotEmpty(host.Lines("Maru"));

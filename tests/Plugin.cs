@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Input;
 using Kimchity.Data;
+using Kimchity.Model;
 
 namespace Kimchity.Tests
 {
@@ -88,6 +89,12 @@ namespace Kimchity.Tests
         public static uint Score()
         {
             return (uint)typeof(Game).GetField("score", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game.Instance);
+        }
+
+        /// <summary>The opacity of the one effect sprite of a type.</summary>
+        public static double Opacity<T>() where T : UIElement
+        {
+            return ObjData.Instance._effectArray.Select(e => e.uielement).OfType<T>().Single().Opacity;
         }
 
         /// <summary>The lines of `show` for one element type, such as "Cloud".</summary>

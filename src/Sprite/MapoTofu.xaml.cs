@@ -52,7 +52,7 @@ namespace Kimchity.Sprite
             }
             // Written on every move, so the fade keeps progressing even while the Shift state
             // stays the same.
-            this.Hantei.SetValue(Button.OpacityProperty, (double)this.hanteiopacity);//setValueで当たり判定を透過
+            this.Hantei.SetValue(Button.OpacityProperty, this.hanteiopacity / 100.0);//setValueで当たり判定を透過
 
             base.SetValue(Canvas.LeftProperty, ((Model.Object)sender).position.X + drawPosX);
             base.SetValue(Canvas.TopProperty, ((Model.Object)sender).position.Y + drawPosY);

@@ -32,9 +32,9 @@ namespace Kimchity.Sprite.Effect
         /// </summary>
         private void _model_moved(object sender, EventArgs args)
         {
-            // Opacity is 60 minus substatus, so it falls by one per update. Substatus 0 gives 60,
-            // and 59 gives 1.
-            base.Opacity = 60 - ((Model.Effect)sender).substatus;
+            // Opacity is (60 - substatus) / 60, so it falls by 1/60 per update. Substatus 0 gives
+            // 1, and 59 gives 1/60.
+            base.Opacity = (60 - ((Model.Effect)sender).substatus) / 60.0;
         }
 
     }
