@@ -25,7 +25,7 @@ namespace Kimchity
         /// </summary>
         const uint GrazeBonusMax = 10000;
         /// <summary>
-        /// Milliseconds taken off time each frame, indexed by flame % 6. The six entries sum to 10,
+        /// Milliseconds taken off time each frame, indexed by frame % 6. The six entries sum to 10,
         /// so six frames take 10 ms.
         /// </summary>
         static int[] timeCount =
@@ -59,7 +59,7 @@ namespace Kimchity
         };
         Status status;
         int life;
-        int flame;
+        int frame;
         int time;
         uint score;
         uint score_disp;
@@ -68,9 +68,9 @@ namespace Kimchity
         private Ground ground;
         public static KeyHandler keyHandler;
         private int enemydataIndex;
-        private EnemyAppearanceData[] enemyApperance;
+        private EnemyAppearanceData[] enemyAppearance;
         bool isMove = true;
-        private int ElapseDecreseGrazeBonus;
+        private int ElapseDecreaseGrazeBonus;
 
         public static Game Instance;
 
@@ -92,7 +92,7 @@ namespace Kimchity
             LayoutRoot.Children.Add(display);
             substatus = 0;
             GrazeBonus = 0;
-            flame = 0;
+            frame = 0;
             // Time is kept in milliseconds. GameLoop shows it as minutes, seconds and hundredths
             // by dividing by 6000 and 100, so 30000 shows as 5:00.00.
             time = 30 * 1000;
@@ -123,7 +123,7 @@ namespace Kimchity
             GameObjectCanvas.Children.Add(city);
             
             // Each item carries the frame at which an enemy appears. EnemyUpdate walks the array
-            // in order and only matches an exact frame, so items must be sorted by flame
+            // in order and only matches an exact frame, so items must be sorted by frame
             // ascending.
             using(XmlReader reader = XmlReader.Create("data.xml"))
             {
@@ -133,7 +133,7 @@ namespace Kimchity
                                                          {
                                                              // The casts on XAttribute throw if an attribute is
                                                              // missing or malformed. Enum.Parse ignores case.
-                                                             flame = (int)el.Attribute("flame"),
+                                                             frame = (int)el.Attribute("flame"),
                                                              type = (EnemyType)Enum.Parse(typeof(EnemyType), (string)el.Attribute("type"), true),
                                                              subtype = (int)el.Attribute("subtype"),
                                                              side = (Side)Enum.Parse(typeof(Side), (string)el.Attribute("side"), true),
@@ -144,7 +144,7 @@ namespace Kimchity
                                                              life = (int)el.Attribute("life"),
                                                              ret = (int)el.Attribute("ret"),
                                                          };
-                this.enemyApperance = query.ToArray<EnemyAppearanceData>();
+                this.enemyAppearance = query.ToArray<EnemyAppearanceData>();
             }
         }
         ~Game()
@@ -166,15 +166,15 @@ namespace Kimchity
         }
         private void EnemyUpdate()
         {
-            // Every item whose flame equals the current frame spawns now, so several items may
+            // Every item whose frame equals the current frame spawns now, so several items may
             // share a frame. An item whose frame has already passed is never reached, and it
             // blocks all items after it.
-            while (enemydataIndex < enemyApperance.Count()
-                && enemyApperance[enemydataIndex].flame == flame)
+            while (enemydataIndex < enemyAppearance.Count()
+                && enemyAppearance[enemydataIndex].frame == frame)
             {
                 Enemy enemy = null;
                 UserControl enemySprite = null;
-                switch (enemyApperance[enemydataIndex].type)
+                switch (enemyAppearance[enemydataIndex].type)
                 {
                 case EnemyType.Airplane:
                     enemy = new Airplane() as Enemy;
@@ -193,10 +193,10 @@ namespace Kimchity
                     enemySprite = new Sprite.General((General)enemy);
                     break;
                 }
-                enemy.SetData(enemyApperance[enemydataIndex]);
+                enemy.SetData(enemyAppearance[enemydataIndex]);
                 ObjData.Instance._enemyArray.Add(enemy);
                 
-                if (enemyApperance[enemydataIndex].side == Side.Left)
+                if (enemyAppearance[enemydataIndex].side == Side.Left)
                 {
                     // Spawns 20 px outside the left or right edge, so the figure walks or flies in
                     // from off screen.
@@ -210,7 +210,7 @@ namespace Kimchity
                 {
                     // 80 is the land strip height from Game.xaml and 42 puts walkers on the land.
                     // Airplanes sit "above" px higher than that.
-                    enemy.position.Y = (this.Height - 80 - 42) - enemyApperance[enemydataIndex].above;
+                    enemy.position.Y = (this.Height - 80 - 42) - enemyAppearance[enemydataIndex].above;
                 }
                 else
                 {
@@ -357,7 +357,7 @@ namespace Kimchity
                 if (!bullet.IsGrazed && Model.Helper.IsHitCircles(mapotofu.graze, bullet))
                 {
                     bullet.IsGrazed = true;
-                    ElapseDecreseGrazeBonus = 6;
+                    ElapseDecreaseGrazeBonus = 6;
                     GrazeBonus += 500;   // かすり点
                     if (GrazeBonus > GrazeBonusMax)
                     {
@@ -473,7 +473,7 @@ namespace Kimchity
                             score += enemy.score;
                             ObjData.Instance._enemyArray2remove.Add(enemy);
                             CreateSkeleton(enemy);
-                            SoundWhenEnemyDIed(enemy);
+                            SoundWhenEnemyDied(enemy);
                             
                             // A nonzero ret indexes BulletType.BulletTypeData for a last volley
                             // fired where the enemy died.
@@ -510,7 +510,7 @@ namespace Kimchity
                             score += enemy.score;
                             ObjData.Instance._enemyArray2remove.Add(enemy);
                             CreateSkeleton(enemy);
-                            SoundWhenEnemyDIed(enemy);
+                            SoundWhenEnemyDied(enemy);
 
                             if (enemy.data.ret != 0)
                                 ShootInDeath(enemy);
@@ -578,7 +578,7 @@ namespace Kimchity
             GameObjectCanvas.Children.Add(sprite);
         }
 
-        private void SoundWhenEnemyDIed(Enemy enemy)
+        private void SoundWhenEnemyDied(Enemy enemy)
         {
             if (enemy is Worker)
             {
@@ -603,10 +603,10 @@ namespace Kimchity
         {
             if (status == Status.normal)
             {
-                flame++;
+                frame++;
                 // The frame counter advances before indexing, so the first normal frame uses
                 // timeCount[1].
-                time -= timeCount[flame % 6];
+                time -= timeCount[frame % 6];
                 BulletUpdate();
                 MapoTofuUpdate();
                 CityUpdate();
@@ -631,14 +631,14 @@ namespace Kimchity
                     BeToGameover();
                 }
                 // After the 6-frame hold, the graze bonus decays by 10 each frame.
-                if (ElapseDecreseGrazeBonus == 0)
+                if (ElapseDecreaseGrazeBonus == 0)
                 {
                     if (GrazeBonus > 0)
                         GrazeBonus -= 10;
                 }
                 else
                 {
-                    ElapseDecreseGrazeBonus--;
+                    ElapseDecreaseGrazeBonus--;
                 }
             }
             else if (status == Status.gameover)

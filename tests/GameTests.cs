@@ -116,8 +116,8 @@ namespace Kimchity.Tests
         [Fact]
         public void EnemiesAppearAtTheirFrameAndWorkersFireOnceFireposFar()
         {
-            var flames = XElement.Load("data.xml").Elements("item").Select(e => (int)e.Attribute("flame")).ToList();
-            Assert.Equal(flames.OrderBy(f => f), flames);
+            var frames = XElement.Load("data.xml").Elements("item").Select(e => (int)e.Attribute("flame")).ToList();
+            Assert.Equal(frames.OrderBy(f => f), frames);
             var host = StartGame();
             host.Frames(59);
             Assert.Empty(host.Lines("Worker"));

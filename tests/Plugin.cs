@@ -46,9 +46,9 @@ namespace Kimchity.Tests
         }
 
         /// <summary>An item of a schedule. StartGame("") plays an empty one.</summary>
-        public static string Item(int flame, string type, string side, double speed, int bullet = 0, int life = 10, double above = 0, int ret = 0)
+        public static string Item(int frame, string type, string side, double speed, int bullet = 0, int life = 10, double above = 0, int ret = 0)
         {
-            return FormattableString.Invariant($"<item flame='{flame}' type='{type}' subtype='0' side='{side}' above='{above}' speed='{speed}' firepos='0' bullet='{bullet}' life='{life}' ret='{ret}'/>");
+            return FormattableString.Invariant($"<item flame='{frame}' type='{type}' subtype='0' side='{side}' above='{above}' speed='{speed}' firepos='0' bullet='{bullet}' life='{life}' ret='{ret}'/>");
         }
 
         public static void Frames(this PluginHost host, int count)

@@ -5,7 +5,7 @@ namespace Kimchity.Data
         /// <summary>
         /// Timing at which the enemy appears, and the side it comes in from.
         /// </summary>
-        public int flame; // 出現タイミング
+        public int frame; // 出現タイミング
         public EnemyType type;
         public int subtype;
         public Side side; // 出現方向

@@ -250,7 +250,7 @@ namespace Kimchity.Helper
 
         private void shootEx03()
         {
-            Color[] co ={ Color.FromArgb(255, 255, 0, 0),
+            Color[] colors ={ Color.FromArgb(255, 255, 0, 0),
                           Color.FromArgb(255, 255, 255, 0),
                           Color.FromArgb(255, 128, 255, 0),
                           Color.FromArgb(255, 0, 255, 0),
@@ -267,16 +267,16 @@ namespace Kimchity.Helper
                     EnemyBullet eb = null;
                     FrameworkElement ebfe = null;
                     eb = new EnemyBullet();
-                    // The colour steps through the 7 entries of co every 5 frames, wrapping back
-                    // to the start after the last.
-                    eb.color = co[(subStatus / 5) % 7];
+                    // The colour steps through the 7 entries of colors every 5 frames, wrapping
+                    // back to the start after the last.
+                    eb.color = colors[(subStatus / 5) % 7];
                     eb.position = position;
                     ebfe = new Maru(eb);
                     /*角度及び速度を代入*/
-                    double besangle = Math.Cos(subStatus * 0.3);
+                    double baseAngle = Math.Cos(subStatus * 0.3);
 
-                    eb.vector.x = Math.Cos(besangle - i * Math.PI / 18) * 2;
-                    eb.vector.y = Math.Sin(besangle - i * Math.PI / 18) * 2;
+                    eb.vector.x = Math.Cos(baseAngle - i * Math.PI / 18) * 2;
+                    eb.vector.y = Math.Sin(baseAngle - i * Math.PI / 18) * 2;
                     //配列に追加し、描画
                     ObjData.Instance._enemybulletArray.Add(eb);
                     (Game.Instance.GameObjectCanvas.Children as PresentationFrameworkCollection<UIElement>).Add(ebfe);

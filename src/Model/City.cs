@@ -63,9 +63,9 @@ namespace Kimchity.Model
 
                     // The attack is chosen by game level, checked from the highest band down.
                     // Level 666 is matched before the >= 600 band can take it.
-                    int stabean = Game.Instance.level;
+                    int gameLevel = Game.Instance.level;
 
-                    if (stabean == 666)
+                    if (gameLevel == 666)
                     {
                         if (this.substatus > 300)
                         {
@@ -77,7 +77,7 @@ namespace Kimchity.Model
                             this.substatus = 0;
                         }
                     }
-                    else if (stabean >= 600)
+                    else if (gameLevel >= 600)
                     {
                         if (this.substatus > 300)
                         {
@@ -86,7 +86,7 @@ namespace Kimchity.Model
                             this.substatus = 0;
                         }
                     }
-                    else if (stabean >= 500)
+                    else if (gameLevel >= 500)
                     {
                         if (this.substatus > 300)
                         {
@@ -95,7 +95,7 @@ namespace Kimchity.Model
                             this.substatus = 0;
                         }
                     }
-                    else if (stabean >= 400)
+                    else if (gameLevel >= 400)
                     {
                         if (this.substatus > 300)
                         {
@@ -110,7 +110,7 @@ namespace Kimchity.Model
                             this.bullettype.bulletnum = 10;
                         }
                     }
-                    else if (stabean >= 300)
+                    else if (gameLevel >= 300)
                     {
                         if (this.substatus > 300)
                         {
@@ -119,7 +119,7 @@ namespace Kimchity.Model
                             this.substatus = 0;
                         }
                     }
-                    else if (stabean >= 200)
+                    else if (gameLevel >= 200)
                     {
                         if (this.substatus > 300)
                         {
@@ -131,7 +131,7 @@ namespace Kimchity.Model
                             }
                         }
                     }
-                    else if (stabean >= 150)
+                    else if (gameLevel >= 150)
                     {
                         if (this.substatus > 300)
                         {

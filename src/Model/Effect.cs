@@ -21,7 +21,7 @@ namespace Kimchity.Model
         /// <summary>
         /// Lifetimes in frames before the effect queues itself for removal.
         /// </summary>
-        public const int SkecltonDel = 60;
+        public const int SkeletonDel = 60;
         public const int GyuinDel = 60;
         public const int GrazingDel = 15;
 
@@ -47,7 +47,7 @@ namespace Kimchity.Model
             switch (_type)
             {
             case Type.Skeleton:
-                if (substatus >= SkecltonDel)
+                if (substatus >= SkeletonDel)
                 {
                     ObjData.Instance._effectArray2remove.Add(this);
                 }

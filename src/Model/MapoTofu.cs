@@ -9,7 +9,7 @@ namespace Kimchity.Model
         /// <summary>
         /// Number of updates between two volleys of shots.
         /// </summary>
-        private const int Inverval = 15;
+        private const int Interval = 15;
 
         public KeyHandler keyHandler;
         public Collision graze;
@@ -128,7 +128,7 @@ namespace Kimchity.Model
             {
                 // After firing, the interval counts down once per update, so the next volley comes
                 // 15 updates later.
-                zappaerInterval = Inverval;
+                zappaerInterval = Interval;
 
                 // Eight shots spaced by π/4 (45°), starting at 0 rad pointing right.
                 for (int i = 0; i < 8; i++)
