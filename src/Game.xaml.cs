@@ -343,7 +343,7 @@ namespace Kimchity
         /// Checks the player against enemy bullets and enemies, and walking enemies against the
         /// city.
         /// </summary>
-        private void Check1()
+        private void CheckPlayerAndCity()
         {
             MapoTofu mapotofu = ObjData.Instance._mapotofu;
             City kimchity = ObjData.Instance._kimchity;
@@ -383,8 +383,8 @@ namespace Kimchity
                     {
                         ObjData.Instance._mapotofu = null;
                         life = 0;
-                        // Returns right after _mapotofu is cleared. Check1 would otherwise keep
-                        // dereferencing it in the enemy loop.
+                        // Returns right after _mapotofu is cleared. CheckPlayerAndCity would
+                        // otherwise keep dereferencing it in the enemy loop.
                         return;
                     }
                     ObjData.Instance._enemybulletArray2remove.Add(bullet);
@@ -420,7 +420,7 @@ namespace Kimchity
         /// Checks bombs against the city, shots against enemies, and explosions against enemies and
         /// the city.
         /// </summary>
-        private void Check2()
+        private void CheckShotsAndExplosions()
         {
             City kimchity = ObjData.Instance._kimchity;
             
@@ -530,7 +530,7 @@ namespace Kimchity
         /// <summary>
         /// Shots reaching the ground are removed. Bombs also explode there.
         /// </summary>
-        private void Check3()
+        private void CheckShotsOnGround()
         {
             foreach (Shot bullet in ObjData.Instance._bulletArray)
             {
@@ -614,9 +614,9 @@ namespace Kimchity
                 EnemyUpdate();
                 EffectUpdate();
 
-                Check1();
-                Check2();
-                Check3();
+                CheckPlayerAndCity();
+                CheckShotsAndExplosions();
+                CheckShotsOnGround();
                 RemoveObjects();
 
 
