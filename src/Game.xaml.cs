@@ -177,19 +177,19 @@ namespace Kimchity
                 switch (enemyAppearance[enemydataIndex].type)
                 {
                 case EnemyType.Airplane:
-                    enemy = new Airplane() as Enemy;
+                    enemy = new Airplane();
                     enemySprite = new Sprite.Airplane((Airplane)enemy);
                     break;
                 case EnemyType.Worker:
-                    enemy = new Worker() as Enemy;
+                    enemy = new Worker();
                     enemySprite = new Sprite.Worker((Worker)enemy);
                     break;
                 case EnemyType.Soldier:
-                    enemy = new Soldier() as Enemy;
+                    enemy = new Soldier();
                     enemySprite = new Sprite.Soldier((Soldier)enemy);
                     break;
                 case EnemyType.General:
-                    enemy = new General() as Enemy;
+                    enemy = new General();
                     enemySprite = new Sprite.General((General)enemy);
                     break;
                 }
@@ -317,14 +317,13 @@ namespace Kimchity
             display = new Sprite.GameOver();
             LayoutRoot.Children.Add(display);
             {
-                uint MyScore = score;
                 // The stored high score may contain thousands separators, because it is saved
                 // formatted "N0", as ScoreText shows it.
                 uint highScore = UInt32.Parse(Data.HighScore._highestScore, NumberStyles.AllowThousands, CultureInfo.InvariantCulture);
-                if (MyScore > highScore)
+                if (score > highScore)
                 {
                     // This saves score itself: the displayed text may still lag behind it.
-                    Data.HighScore._highestScore = MyScore.ToString("N0", CultureInfo.InvariantCulture);
+                    Data.HighScore._highestScore = score.ToString("N0", CultureInfo.InvariantCulture);
                     Data.HighScore.WriteOutHighScore();
                 }
             }
@@ -680,7 +679,7 @@ namespace Kimchity
             // Example: time 29990 shows as 4:59.90, because minutes are time/6000 and seconds are
             // (time/100)%60.
             TimeText.Text = string.Format("{0}:{1:00}.{2:00}",time/6000,(time/100)%60,time%100);
-            ScoreText.Text = string.Format("{0}", score_disp.ToString("N0", CultureInfo.InvariantCulture));
+            ScoreText.Text = score_disp.ToString("N0", CultureInfo.InvariantCulture);
             LifeText.Text = string.Format("{0:000}", life);
             LevelText.Text = string.Format("{0:000}", level);
         }
@@ -717,7 +716,6 @@ namespace Kimchity
 
         public void PlaySound(SE se)
         {
-            Assembly asm = this.GetType().Assembly;
             Stream stream = null;
             // Allows at most 4 simultaneous plays per effect. Only me_MediaEnded frees a slot.
             if (Soundnum[(int)se] >= 4)

@@ -127,7 +127,7 @@ namespace Kimchity.Helper
 
                     //配列に追加し、描画
                     ObjData.Instance._enemybulletArray.Add(eb);
-                    (Game.Instance.GameObjectCanvas.Children as PresentationFrameworkCollection<UIElement>).Add(ebfe);
+                    Game.Instance.GameObjectCanvas.Children.Add(ebfe);
 
                     //角度を進めます
                     startangle += bullettype.angle;
@@ -166,7 +166,7 @@ namespace Kimchity.Helper
 
                     //配列に追加し、描画
                     ObjData.Instance._enemybulletArray.Add(eb);
-                    (Game.Instance.GameObjectCanvas.Children as PresentationFrameworkCollection<UIElement>).Add(ebfe);
+                    Game.Instance.GameObjectCanvas.Children.Add(ebfe);
                 }
             }
 
@@ -189,7 +189,7 @@ namespace Kimchity.Helper
 
                     //配列に追加し、描画
                     ObjData.Instance._enemybulletArray.Add(eb);
-                    (Game.Instance.GameObjectCanvas.Children as PresentationFrameworkCollection<UIElement>).Add(ebfe);
+                    Game.Instance.GameObjectCanvas.Children.Add(ebfe);
                 }
             }
 
@@ -218,7 +218,7 @@ namespace Kimchity.Helper
 
                     //配列に追加し、描画
                     ObjData.Instance._enemybulletArray.Add(eb);
-                    (Game.Instance.GameObjectCanvas.Children as PresentationFrameworkCollection<UIElement>).Add(ebfe);
+                    Game.Instance.GameObjectCanvas.Children.Add(ebfe);
                 }
             }
 
@@ -240,7 +240,7 @@ namespace Kimchity.Helper
 
                     //配列に追加し、描画
                     ObjData.Instance._enemybulletArray.Add(eb);
-                    (Game.Instance.GameObjectCanvas.Children as PresentationFrameworkCollection<UIElement>).Add(ebfe);
+                    Game.Instance.GameObjectCanvas.Children.Add(ebfe);
                 }
             }
 
@@ -279,7 +279,7 @@ namespace Kimchity.Helper
                     eb.vector.y = Math.Sin(baseAngle - i * Math.PI / 18) * 2;
                     //配列に追加し、描画
                     ObjData.Instance._enemybulletArray.Add(eb);
-                    (Game.Instance.GameObjectCanvas.Children as PresentationFrameworkCollection<UIElement>).Add(ebfe);
+                    Game.Instance.GameObjectCanvas.Children.Add(ebfe);
                 }
             }
             // This pattern lasts 360 frames.
@@ -327,7 +327,7 @@ namespace Kimchity.Helper
 
                         //配列に追加し、描画
                         ObjData.Instance._enemybulletArray.Add(eb);
-                        (Game.Instance.GameObjectCanvas.Children as PresentationFrameworkCollection<UIElement>).Add(ebfe);
+                        Game.Instance.GameObjectCanvas.Children.Add(ebfe);
                     }
                 }
                 // Every 12 frames it fires 4 slow bullets on the diagonals, at 45°, 135°, 225° and
@@ -351,7 +351,7 @@ namespace Kimchity.Helper
                         eb.vector.x = Math.Cos(singleangle) * 1.5;
                         eb.vector.y = Math.Sin(singleangle) * 1.5;
                         ObjData.Instance._enemybulletArray.Add(eb);
-                        (Game.Instance.GameObjectCanvas.Children as PresentationFrameworkCollection<UIElement>).Add(ebfe);
+                        Game.Instance.GameObjectCanvas.Children.Add(ebfe);
 
                     }
                 }
@@ -391,7 +391,7 @@ namespace Kimchity.Helper
 
                     //配列に追加し、描画
                     ObjData.Instance._enemybulletArray.Add(eb);
-                    (Game.Instance.GameObjectCanvas.Children as PresentationFrameworkCollection<UIElement>).Add(ebfe);
+                    Game.Instance.GameObjectCanvas.Children.Add(ebfe);
                 }
             }
 

@@ -59,11 +59,11 @@ namespace Kimchity.Model
             // The plane is queued for removal once it is 30 pixels past either side edge.
             if (this.position.X < -30)
             {
-                ObjData.Instance._enemyArray2remove.Add((Enemy)this);
+                ObjData.Instance._enemyArray2remove.Add(this);
             }
             else if (this.position.X > Game.Instance.Width + 30)
             {
-                ObjData.Instance._enemyArray2remove.Add((Enemy)this);
+                ObjData.Instance._enemyArray2remove.Add(this);
             }
 
             OnMoved(this);

@@ -49,7 +49,7 @@ namespace Kimchity.Model{
 		
 		override public void Update() {        
 	        // Right-side enemies move by +speed per update, all others by -speed.
-	        vector.x = (int)data.side==(int)Side.Right ? data.speed: -data.speed;
+	        vector.x = data.side==Side.Right ? data.speed: -data.speed;
 	
 	        this.position.X += vector.x;
 	        this.position.Y += vector.y;

@@ -138,7 +138,7 @@ namespace Kimchity.Model
                     newbullet.position = position;
                     newbullet.radians = i * Math.PI / 4;
 
-                    ObjData.Instance._bulletArray.Add((Shot)newbullet);
+                    ObjData.Instance._bulletArray.Add(newbullet);
 
                     Sprite.Bullet bulletSprite = new Kimchity.Sprite.Bullet(newbullet);
                     newbullet.uielement = bulletSprite;
@@ -167,7 +167,7 @@ namespace Kimchity.Model
 
                 ObjData.Instance._bulletArray.Add(newbomb);
 
-                Sprite.Bomb bombSprite = new Kimchity.Sprite.Bomb((Bomb)newbomb);
+                Sprite.Bomb bombSprite = new Kimchity.Sprite.Bomb(newbomb);
                 newbomb.uielement = bombSprite;
 
                 Game.Instance.GameObjectCanvas.Children.Add(newbomb.uielement);

@@ -16,15 +16,15 @@ namespace Kimchity.Model{
 		
 		
 		override public void Update() {        
-	        vector.x = (int)data.side==(int)Side.Left ? data.speed: -data.speed;
+	        vector.x = data.side==Side.Left ? data.speed: -data.speed;
 	        // Shooting starts only once, from Normal, when the bullet type fires at least one
 	        // bullet and the distance walked has reached firepos.
-	        if (this.status == Status.Normal && Data.BulletType.BulletTypeData[(int)data.bullet].bulletnum != 0 && this.totalMove >= data.firepos) {
+	        if (this.status == Status.Normal && Data.BulletType.BulletTypeData[data.bullet].bulletnum != 0 && this.totalMove >= data.firepos) {
 	            subStatus = 0;
 	            bulletnum = 0;
 	            this.status = Status.Shooting;
 	            // The shooter starts from the position at the moment firing begins.
-	            shooter = new Kimchity.Helper.BulletShooter(this.position, Data.BulletType.BulletTypeData[(int)data.bullet]);
+	            shooter = new Kimchity.Helper.BulletShooter(this.position, Data.BulletType.BulletTypeData[data.bullet]);
 	        }
 	        if (status == Status.AfterShooting) {
 	            position.X += vector.x;

@@ -19,7 +19,7 @@ namespace Kimchity.Sprite
             _model = model;
             _model.Moved += new System.EventHandler(_model_moved);
 
-            this._model.uielement = (UIElement)this;
+            this._model.uielement = this;
         }
         void _model_moved(object sender, System.EventArgs args)
         {

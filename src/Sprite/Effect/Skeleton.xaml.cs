@@ -30,10 +30,9 @@ namespace Kimchity.Sprite.Effect
         /// </summary>
         private void _model_moved(object sender, EventArgs args)
         {
-            // Fades as substatus rises: xx = (60 - substatus) / 60. So substatus 30 gives 0.5
-            // and 60 gives 0.
-            double xx = ((double)(60 - this._model.substatus)) / 60.0f;
-            base.SetValue(UIElement.OpacityProperty, xx);
+            // Fades as substatus rises: opacity is (60 - substatus) / 60. So substatus 30
+            // gives 0.5 and 60 gives 0.
+            base.SetValue(UIElement.OpacityProperty, (60 - this._model.substatus) / 60.0);
         }
 
     }

@@ -20,7 +20,7 @@ namespace Kimchity.Sprite.EnemyBullet
 
             // Placed once here because an explosion has no Moved handler and stays where it was
             // created.
-            this._model.uielement = (UIElement)this;
+            this._model.uielement = this;
 
             SetValue(Canvas.LeftProperty, model.position.X + drawPosX);
             SetValue(Canvas.TopProperty, model.position.Y + drawPosY);

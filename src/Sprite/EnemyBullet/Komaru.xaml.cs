@@ -20,7 +20,7 @@ namespace Kimchity.Sprite.EnemyBullet
             // its first move.
             _model.Moved += new System.EventHandler(_model_moved);
 
-            this._model.uielement = (UIElement)this;
+            this._model.uielement = this;
 
             SetValue(Canvas.LeftProperty, model.position.X + drawPosX);
             SetValue(Canvas.TopProperty, model.position.Y + drawPosY);
