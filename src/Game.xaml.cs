@@ -208,13 +208,13 @@ namespace Kimchity
                 }
                 if (enemy is Airplane)
                 {
-                    // 80 is the land strip height from Game.xaml and 42 puts walkers on the land.
+                    // LandRect is the land strip from Game.xaml and 42 puts walkers on the land.
                     // Airplanes sit "above" px higher than that.
-                    enemy.position.Y = (this.Height - 80 - 42) - enemyAppearance[enemydataIndex].above;
+                    enemy.position.Y = (this.Height - LandRect.Height - 42) - enemyAppearance[enemydataIndex].above;
                 }
                 else
                 {
-                    enemy.position.Y = (this.Height - 80 - 42);
+                    enemy.position.Y = (this.Height - LandRect.Height - 42);
                 }
                 GameObjectCanvas.Children.Add(enemySprite);
                 ++enemydataIndex;
@@ -466,7 +466,7 @@ namespace Kimchity
                             bullet.isHit = true;
                             // Each bullet takes 10 life. The score, skeleton and death sound
                             // happen only on the hit that brings life to 0 or below.
-                            enemy.life-=10;
+                            enemy.life -= Bullet.Damage;
                             if (enemy.life > 0)
                                 continue;
                             score += enemy.score;
@@ -503,7 +503,7 @@ namespace Kimchity
                         // An explosion overlapping an enemy takes 5 life from it every frame it
                         // persists. The life <= 0 check above keeps a dead enemy from being scored
                         // twice.
-                        enemy.life -= 5;
+                        enemy.life -= Explosion.Damage;
                         if (enemy.life <= 0)
                         {
                             score += enemy.score;

@@ -13,9 +13,9 @@ namespace Kimchity.Model
             // returns to -20.
             if (position.X < -20)
             {
-                position.X = (640 + 20 + 20);
+                position.X = (Consts.width + 20 + 20);
             }
-            if (position.X > 640 + 20 + 20)
+            if (position.X > Consts.width + 20 + 20)
             {
                 position.X = -20;
             }

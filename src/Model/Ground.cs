@@ -7,7 +7,7 @@ namespace Kimchity.Model
             // A strip 80 pixels high across the full width, centred so it lies along the bottom
             // edge.
             width = Game.Instance.Width;
-            height = 80;
+            height = Game.Instance.LandRect.Height;
             indexX = -1 * (width / 2);
             indexY = -1 * (height / 2);
             position.X = width / 2;
