@@ -123,12 +123,9 @@ namespace Kimchity.Model
                     {
                         if (this.substatus > 300)
                         {
-                            if (this.substatus > 300)
-                            {
-                                this.bullettype.kind = 4;
-                                status = Status.Gyuiin;
-                                this.substatus = 0;
-                            }
+                            this.bullettype.kind = 4;
+                            status = Status.Gyuiin;
+                            this.substatus = 0;
                         }
                     }
                     else if (gameLevel >= 150)
